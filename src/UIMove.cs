@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public sealed class UIMove : MonoBehaviour
+{
+    #region Behaviour
+
+    private const int FPS = 5;
+    private const string _movement = "Movement";
+
+    private Transform _transform;
+    private Vector3 _tempP;
+    private bool _isX;
+    private int i;
+
+    private void Awake()
+    {
+        _transform = GetComponent<Transform>();
+    }
+
+    public void MoveStart(bool isX, float target)
+    {
+        _isX = isX;
+        // Started by name, so it can be stopped by that name.
+        StartCoroutine(_movement, target);
+    }
+
+    private System.Collections.IEnumerator Movement(float target)
+    {
+        _tempP = _transform.localPosition;
+        // Divides by 5.0 to match FPS; changing FPS alone would overshoot or fall short before the
+        // final snap.
+        float range = _isX ? (target - _transform.localPosition.x) / 5.0F : (target - _transform.localPosition.y) / 5.0F;
+
+        for (i = 0; i < FPS; i++)
+        {
+            if (_isX)
+                _tempP.x += range;
+            else
+                _tempP.y += range;
+            _transform.localPosition = _tempP;
+            yield return GM.Instance._waitForFrame;
+        }
+
+        // Snaps to the exact target so float rounding in the steps leaves no drift.
+        if (_isX)
+            _tempP.x = target;
+        else
+            _tempP.y = target;
+        _transform.localPosition = _tempP;
+
+        StopCoroutine(_movement);
+    }
+
+    #endregion
+}
