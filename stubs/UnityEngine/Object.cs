@@ -179,6 +179,9 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = new(1, 1, 1);
         public Quaternion rotation { get; set; } = Quaternion.identity;
 
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+
         public Vector3 position
         {
             get => parent is null ? localPosition : parent.position + localPosition;
