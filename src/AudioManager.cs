@@ -150,9 +150,9 @@ public sealed class AudioManager : MonoBehaviour
 
     private AudioClip AudioClipGet(bool isPlane, int index)
     {
-        // Outer index 1 holds the Bullet clip folders and 0 the Plane ones, then material, then a
+        // Outer index 0 holds the Plane clip folders and 1 the Bullet ones, then material, then a
         // random clip among those loaded.
-        return isPlane ? DataManager.Instance._potAudioClipArray[1][index][Random.Range(0, DataManager.Instance._potAudioClipArray[1][index].Length)] : DataManager.Instance._potAudioClipArray[0][index][Random.Range(0, DataManager.Instance._potAudioClipArray[0][index].Length)];
+        return isPlane ? DataManager.Instance._potAudioClipArray[0][index][Random.Range(0, DataManager.Instance._potAudioClipArray[0][index].Length)] : DataManager.Instance._potAudioClipArray[1][index][Random.Range(0, DataManager.Instance._potAudioClipArray[1][index].Length)];
     }
 
     /// <summary>

@@ -19,8 +19,8 @@ public sealed class DataManager : MonoBehaviour
     public AudioClip[] _bulletAudioClip { get; set; }
     public PotStage[][] _stageArray { get; set; } = new PotStage[5][];
     /// <summary>
-    /// Indexed [source][material][clip]; the trailing comment swaps the labels, but Awake fills 0
-    /// from Plane folders and 1 from Bullet folders.
+    /// Indexed [source][material][clip]; Awake fills 0 from Plane folders and 1 from Bullet
+    /// folders.
     /// </summary>
     public AudioClip[][][] _potAudioClipArray { get; set; } = new AudioClip[2][][] { new AudioClip[5][], new AudioClip[5][] };//0 Plane & 1 Bullet
     public int _guide { get; set; }

@@ -542,15 +542,16 @@ public sealed class UIManager : MonoBehaviour
 
     /// <summary>
     /// Adjusts camera field of view, height and edge UI offsets by the height/width ratio. Ratios
-    /// from 1.7 to 1.8 keep the defaults. Any screen with a 2240-pixel side returns early, leaving
-    /// _cameraSpeed at 0, so the descent loop would never move the camera.
+    /// from 1.7 to 1.8 keep the defaults, and so does any screen with a 2240-pixel side.
     /// </summary>
     private void CameraFixed()
     {
         _catapultP = _root.Find("Catapult0");
         if (Screen.height == 2240 || Screen.width == 2240)
-            return;
-        if (1.8f < Screen.height * 1f / Screen.width)
+        {
+            // Keeps the default layout.
+        }
+        else if (1.8f < Screen.height * 1f / Screen.width)
         {
             Camera.main.fieldOfView = CAMERA_FOV[0];
             _cameraY = DEFAULT_CAMERA_Y[0];
