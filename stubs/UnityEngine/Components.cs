@@ -16,18 +16,17 @@ namespace UnityEngine
     {
         private float _volume = 1;
         public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
         public float volume { get => _volume; set => _volume = Math.Clamp(value, 0f, 1f); }
 
         /// <summary>Writes what would be heard, unless the listener is muted.</summary>
         public void Play()
         {
-            isPlaying = true;
             if (0 != AudioListener.volume)
                 Console.WriteLine($"sound {clip?.name} ({name})");
         }
 
-        public void Stop() => isPlaying = false;
+        /// <summary>Nothing keeps playing here, so there is nothing to stop.</summary>
+        public void Stop() { }
     }
 
     public sealed class Sprite : Object { }

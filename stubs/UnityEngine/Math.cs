@@ -71,6 +71,6 @@ namespace UnityEngine
         public static int Range(int min, int max) => random.Next(min, max);
 
         /// <summary>Includes the upper bound.</summary>
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + (max - min) * random.Next(0x1000001) / 0x1000000f;
     }
 }

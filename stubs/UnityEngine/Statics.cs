@@ -11,7 +11,7 @@ namespace UnityEngine
         public static float deltaTime => 1f / 60;
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
