@@ -74,7 +74,9 @@ public static class Scene
             Button(canvas, i, i < 7 ? -650 : 650, -600);
         Button(canvas, 15, 700, 800);
         Button(canvas, 16, -590, 800);
-        Label("StageCount", Add("Stage", canvas, -750, 800)).transform.parent.gameObject.AddComponent<UIMove>();
+        GameObject stage = Add("Stage", canvas, -750, 800);
+        stage.AddComponent<UIMove>();
+        Label("StageCount", stage);
         GameObject bullet = Add("Bullet", canvas, -620, -330);
         bullet.AddComponent<UIMove>();
         Label("PotCount", bullet);
