@@ -87,7 +87,7 @@ public sealed class GM : MonoBehaviour
 
     public void GG()
     {
-        _stageIndex = _bulletCount = _scoreCount = 0;
+        _stageIndex = _bulletCount = _scoreCount = _extraScore = 0;
         _addBullet = 10;
         if (null != _stage)
         {

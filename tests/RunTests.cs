@@ -184,6 +184,9 @@ public class RunTests
         Assert.Null(Find("GM/Stage0(Clone)"));
         Assert.True(Find("Root/Canvas/Button0").activeSelf);
         Assert.Equal("stage 1 ammo 20 pots 2 score 0", Hud(Run("click Button1", "wait 160")));
+        // Nothing of the bonus left after a shot is paid when a stage is next built.
+        Run("click Button19", Centre, "wait 15", "click Button15", "wait 10");
+        Assert.Equal("stage 1 ammo 10 pots 2 score 0", Hud(Run("key Escape", "wait 50")));
     }
 
     [Fact]
