@@ -20,7 +20,9 @@ public sealed class UIMove : MonoBehaviour
     public void MoveStart(bool isX, float target)
     {
         _isX = isX;
-        // Started by name, so it can be stopped by that name.
+        // Started by name, so it can be stopped by that name: a move still running is stopped
+        // first, and the new one starts from where the element is.
+        StopCoroutine(_movement);
         StartCoroutine(_movement, target);
     }
 

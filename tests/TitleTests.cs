@@ -144,6 +144,9 @@ public class TitleTests
         Assert.Equal(-600, At("Root/Canvas/Button5").y);
         Run("click Button14", "wait 15", "click Button0", "wait 15");
         Assert.Equal(-600, At("Root/Canvas/Button13").y);
+        // A tap on the backdrop while the fan is still opening closes it.
+        Run("click Button6", "wait 10", "click Button0", "wait 10");
+        Assert.Equal(-600, At("Root/Canvas/Button5").y);
     }
 
     [Fact]
