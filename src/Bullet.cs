@@ -59,6 +59,8 @@ public sealed class Bullet : MonoBehaviour
         // Force scales with distance, so farther targets get a harder push; a target 10 units away
         // gets a force of about 3000.
         _rigidbody.AddForce((target - _transform.position) * _forceTimes);
+        // A spin left from the previous shot is stopped, so only this shot's spin runs.
+        StopCoroutine(ROTATE);
         StartCoroutine(ROTATE);
     }
 

@@ -33,6 +33,8 @@ public sealed class UIBulletAdd : MonoBehaviour
         // frames.
         _speed = (115.0f - UIManager.Instance._bulletUIPosition.y) / FPS;
 
+        // A label still flying starts again from the top with the new count.
+        StopCoroutine(MOVEMENT);
         StartCoroutine(MOVEMENT);
     }
 
