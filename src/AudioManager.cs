@@ -36,7 +36,7 @@ public sealed class AudioManager : MonoBehaviour
     /// Each call reverses the fade direction: the first fades the title music in, the next fades it
     /// out.
     /// </summary>
-    public void Titel()
+    public void Title()
     {
         StartCoroutine(TITLE_CHANGE);
     }

@@ -31,7 +31,7 @@ public sealed class GM : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            StageCreat();
+            StageCreate();
         }
         // Counts frames while unlocked and not reloading; after 301 such frames the pots lock
         // again.
@@ -50,7 +50,7 @@ public sealed class GM : MonoBehaviour
     /// <summary>
     /// Past the last stage prefab this ends the game instead of building a stage.
     /// </summary>
-    public void StageCreat()
+    public void StageCreate()
     {
         if (DataManager.Instance._pot.Length > _stageIndex)
         {

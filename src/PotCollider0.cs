@@ -12,7 +12,7 @@ public sealed class PotCollider0 : PotCollider
     /// </summary>
     protected override void PlaneEnter()
     {
-        if (!_potParent._isSplited)
+        if (!_potParent._isSplit)
             _potParent.Split();
     }
 

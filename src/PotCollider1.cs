@@ -15,7 +15,7 @@ public sealed class PotCollider1 : PotCollider
     private Color _tempC;
 
     public Rigidbody _rigidbody { get; set; }
-    public bool _isSplited { get; set; }
+    public bool _isSplit { get; set; }
 
     private void Awake()
     {
@@ -30,9 +30,9 @@ public sealed class PotCollider1 : PotCollider
     protected override void PlaneEnter()
     {
         // Guards against a second plane contact scoring and counting the same target twice.
-        if(_isSplited == false)
+        if(_isSplit == false)
         {
-            _isSplited = true;
+            _isSplit = true;
             GM.Instance.ScoreAdd(10);
             // Reparenting under PotCount detaches it from its moving holder before the clear check
             // runs.

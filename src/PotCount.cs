@@ -50,11 +50,11 @@ public sealed class PotCount : MonoBehaviour
         UIManager.Instance.PotUpdate(--_count);
 
         for (i = 0; i < _potParentArray.Length; i++)
-            if (_potParentArray[i]._isSplited == false)
+            if (_potParentArray[i]._isSplit == false)
                 return;
 
         for (i = 0; i < _potColliderArray.Length; i++)
-            if (_potColliderArray[i]._isSplited == false)
+            if (_potColliderArray[i]._isSplit == false)
                 return;
 
         UIManager.Instance.StageDone();

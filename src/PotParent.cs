@@ -15,7 +15,7 @@ public sealed class PotParent : MonoBehaviour
     private AudioSource _audioSource;
 
     public Rigidbody _rigidbody { get; set; }
-    public bool _isSplited { get; set; }
+    public bool _isSplit { get; set; }
 
     private void Awake()
     {
@@ -33,7 +33,7 @@ public sealed class PotParent : MonoBehaviour
     {
         // The flag is set before PotCountCheck so this target already counts as cleared when it
         // checks.
-        _isSplited = true;
+        _isSplit = true;
         GM.Instance.ScoreAdd(10);
         
         transform.SetParent(_potCount.transform);

@@ -16,7 +16,7 @@ public sealed class UIManager : MonoBehaviour
     /// Must match the StageClear method name exactly, because Invoke and CancelInvoke look it up by
     /// string.
     /// </summary>
-    private const string STAGE_CREAR = "StageClear";
+    private const string STAGE_CLEAR = "StageClear";
     private const float CAMERA_TARGET_Y = 3.3f;
     /// <summary>
     /// Number of frames the camera takes to descend to CAMERA_TARGET_Y; _cameraSpeed is derived
@@ -33,7 +33,7 @@ public sealed class UIManager : MonoBehaviour
     private Text _fpsCount;
     private Text _potCount;
     private Text _scoreCount;
-    private Text _satageCount;
+    private Text _stageCount;
     private Text _bulletCount;
     private Vector3 _tempP;
     private Vector3 _tempS;
@@ -83,8 +83,8 @@ public sealed class UIManager : MonoBehaviour
     private readonly float[] _bulletMoveTarget = new float[7];
     private readonly Vector3 _hide = new Vector3(-500, 0);
     private readonly Vector3 _clearP = new Vector3(0, 400);
-    private readonly Vector3 _catapuleP0 = new Vector3(0, 2.73f, -14.1f);
-    private readonly Vector3 _catapuleP1 = new Vector3(0, 2.94f, -14.04f);
+    private readonly Vector3 _catapultP0 = new Vector3(0, 2.73f, -14.1f);
+    private readonly Vector3 _catapultP1 = new Vector3(0, 2.94f, -14.04f);
     private readonly Color[][] _lightColorArray =
     {
         new[] { new Color(216 / 255f, 1, 1), new Color(231 / 255f, 219 / 255f, 219 / 255f), new Color(246 / 255f, 251 / 255f, 207 / 255f) },
@@ -94,8 +94,8 @@ public sealed class UIManager : MonoBehaviour
     {
         new Color(9 / 255f, 21 / 255f, 63 / 255f), new Color(34 / 255f, 0.101f, 0.105f), new Color(0, 138 / 255f, 116 / 255f)
     };
-    private List<UIScore> _uiSoreList0 = new List<UIScore>();
-    private List<UIScore> _uiSoreList1 = new List<UIScore>();
+    private List<UIScore> _uiScoreIdleList = new List<UIScore>();
+    private List<UIScore> _uiScoreActiveList = new List<UIScore>();
     private Material[] _tableMaterialArray = new Material[3];
     private float _cameraY = 26.8f;
     private readonly Sprite[][] _catapultSpriteArray = new Sprite[3][];
@@ -197,11 +197,11 @@ public sealed class UIManager : MonoBehaviour
         _planeSprite = _root.Find("PlaneMain").GetComponent<SpriteRenderer>();
 
         _select = _root.Find("Canvas/Select");
-        _satageCount = _root.Find("Canvas/Stage/StageCount").GetComponent<Text>();
+        _stageCount = _root.Find("Canvas/Stage/StageCount").GetComponent<Text>();
         _bulletCount = _root.Find("Canvas/Bullet/BulletCount").GetComponent<Text>();
 
         // Fills the idle pool of floating score labels from the children of Canvas/Text.
-        _root.Find("Canvas/Text").GetComponentsInChildren(_uiSoreList0);
+        _root.Find("Canvas/Text").GetComponentsInChildren(_uiScoreIdleList);
 
         _bulletAdd = _root.Find("Canvas/BulletAdd").GetComponent<UIBulletAdd>();
         UIStart();
@@ -216,13 +216,13 @@ public sealed class UIManager : MonoBehaviour
         if (0 == DataManager.Instance._guide)
             _buttonArray[17].gameObject.SetActive(true);
 
-        AudioManager.Instance.Titel();
+        AudioManager.Instance.Title();
         GM.Instance._player._isReloading = true;
 
         // Cancels any running banner and any pending stage load, so returning to the title cannot
         // be followed by a stale clear.
         StopCoroutine(OVER);
-        CancelInvoke(STAGE_CREAR);
+        CancelInvoke(STAGE_CLEAR);
         _fail.localScale = _stageClearText.localScale = Vector3.zero;
         _buttonArray[0].gameObject.SetActive(true);
         _cameraT.position = _defaultCameraPosition;
@@ -260,14 +260,14 @@ public sealed class UIManager : MonoBehaviour
         UIStart();
     }
     /// <summary>
-    /// Moves the last idle label from pool 0 into the active pool 1. Throws when every label is
+    /// Moves the last label of the idle pool into the active pool. Throws when every label is
     /// already flying.
     /// </summary>
     public void ScoreAdd(int addScore)
     {
-        _uiSoreList0[_uiSoreList0.Count - 1].Move(_scoreCount.transform.localPosition, addScore);
-        _uiSoreList1.Add(_uiSoreList0[_uiSoreList0.Count - 1]);
-        _uiSoreList0.Remove(_uiSoreList0[_uiSoreList0.Count - 1]);
+        _uiScoreIdleList[_uiScoreIdleList.Count - 1].Move(_scoreCount.transform.localPosition, addScore);
+        _uiScoreActiveList.Add(_uiScoreIdleList[_uiScoreIdleList.Count - 1]);
+        _uiScoreIdleList.Remove(_uiScoreIdleList[_uiScoreIdleList.Count - 1]);
     }
     /// <summary>
     /// Callback when a label arrives: refreshes the total and returns the label to the idle pool.
@@ -275,12 +275,12 @@ public sealed class UIManager : MonoBehaviour
     public void UIScoreCollection(UIScore uiScore)
     {
         _scoreCount.text = GM.Instance._scoreCount.ToString();
-        _uiSoreList1.Remove(uiScore);
-        _uiSoreList0.Add(uiScore);
+        _uiScoreActiveList.Remove(uiScore);
+        _uiScoreIdleList.Add(uiScore);
     }
     public void StageUpdate()
     {
-        _satageCount.text = (GM.Instance._stageIndex + 1).ToString();
+        _stageCount.text = (GM.Instance._stageIndex + 1).ToString();
     }
     public void BulletAdd(int count)
     {
@@ -298,11 +298,11 @@ public sealed class UIManager : MonoBehaviour
     {
         GG(true);
         // Loads the next stage 3 seconds after the clear banner starts.
-        Invoke(STAGE_CREAR, 3);
+        Invoke(STAGE_CLEAR, 3);
     }
     private void StageClear()
     {
-        GM.Instance.StageCreat();
+        GM.Instance.StageCreate();
     }
     private void ButtonBind()
     {
@@ -354,7 +354,7 @@ public sealed class UIManager : MonoBehaviour
     /// </summary>
     private IEnumerator Button1()
     {
-        AudioManager.Instance.Titel();
+        AudioManager.Instance.Title();
         _buttonArray[0].gameObject.SetActive(false);
         _moveArray[0].MoveStart(false, _moveDefault[0]);
         _moveArray[1].MoveStart(false, _moveDefault[1]);
@@ -559,7 +559,7 @@ public sealed class UIManager : MonoBehaviour
             _moveDefault[1] = _moveDefaultOffset[0][1];
             _moveTarget[0] = _moveTargetOffset[0][0];
             _moveTarget[1] = _moveTargetOffset[0][1];
-            _catapultP.localPosition = _catapuleP0;
+            _catapultP.localPosition = _catapultP0;
         }
         else if (1.7f > Screen.height * 1f / Screen.width)
         {
@@ -570,7 +570,7 @@ public sealed class UIManager : MonoBehaviour
             _moveTarget[0] = _moveTargetOffset[1][0];
             _moveTarget[1] = _moveTargetOffset[1][1];
             _moveTarget[19] = 410;
-            _catapultP.localPosition = _catapuleP1;
+            _catapultP.localPosition = _catapultP1;
         }
         // For example, with the default height of 26.8, (26.8 - 3.3) / 90 is about 0.261 units per
         // frame.
