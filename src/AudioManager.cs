@@ -75,7 +75,7 @@ public sealed class AudioManager : MonoBehaviour
         }
     }
 
-    public void StarT()
+    public void GameStart()
     {
         if (AudioSwitch())
         {
@@ -112,7 +112,7 @@ public sealed class AudioManager : MonoBehaviour
     /// The first letter of the source's name picks the material index: Ceramics, Glass, Metal,
     /// Plastic, Wood, in that order; any other letter keeps the current clip.
     /// </summary>
-    public void PotAudioPlay(AudioSource audioSource, bool _isPlane)
+    public void PotAudioPlay(AudioSource audioSource, bool isPlane)
     {
         if (AudioSwitch())
         {
@@ -120,27 +120,27 @@ public sealed class AudioManager : MonoBehaviour
             {
                 case C:
                     {
-                        audioSource.clip = AudioClipGet(_isPlane, 0);
+                        audioSource.clip = AudioClipGet(isPlane, 0);
                         break;
                     }
                 case G:
                     {
-                        audioSource.clip = AudioClipGet(_isPlane, 1);
+                        audioSource.clip = AudioClipGet(isPlane, 1);
                         break;
                     }
                 case M:
                     {
-                        audioSource.clip = AudioClipGet(_isPlane, 2);
+                        audioSource.clip = AudioClipGet(isPlane, 2);
                         break;
                     }
                 case P:
                     {
-                        audioSource.clip = AudioClipGet(_isPlane, 3);
+                        audioSource.clip = AudioClipGet(isPlane, 3);
                         break;
                     }
                 case W:
                     {
-                        audioSource.clip = AudioClipGet(_isPlane, 4);
+                        audioSource.clip = AudioClipGet(isPlane, 4);
                         break;
                     }
             }

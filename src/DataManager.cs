@@ -15,7 +15,7 @@ public sealed class DataManager : MonoBehaviour
     public Sprite[] _bgArray { get; set; }
     public Sprite[] _planeArray { get; set; }
     public GameObject[] _bulletArray { get; set; }
-    public GameObject[] _pot { get; set; }
+    public GameObject[] _stagePrefabArray { get; set; }
     public AudioClip[] _bulletAudioClip { get; set; }
     public PotStage[][] _stageArray { get; set; } = new PotStage[5][];
     /// <summary>
@@ -60,10 +60,10 @@ public sealed class DataManager : MonoBehaviour
         // _bulletArray.
         _bulletBackList = new List<GameObject>[_bulletArray.Length];
         _bulletUsedList = new List<GameObject>[_bulletArray.Length];
-        _pot = Resources.LoadAll<GameObject>("Stage");
+        _stagePrefabArray = Resources.LoadAll<GameObject>("Stage");
         // One entry per stage prefab; StageData writes fixed indexes up to 49, so at least 50
         // stage prefabs must load.
-        _stageArray = new PotStage[_pot.Length][];
+        _stageArray = new PotStage[_stagePrefabArray.Length][];
         _potAudioClipArray[0][0] = Resources.LoadAll<AudioClip>("Audio/Plane/Ceramics");
         _potAudioClipArray[0][1] = Resources.LoadAll<AudioClip>("Audio/Plane/Glass");
         _potAudioClipArray[0][2] = Resources.LoadAll<AudioClip>("Audio/Plane/Metal");

@@ -52,7 +52,7 @@ public sealed class GM : MonoBehaviour
     /// </summary>
     public void StageCreate()
     {
-        if (DataManager.Instance._pot.Length > _stageIndex)
+        if (DataManager.Instance._stagePrefabArray.Length > _stageIndex)
         {
             _player._isReloading = false;
             // Pays the bonus left from the previous stage before resetting it to 100.
@@ -76,7 +76,7 @@ public sealed class GM : MonoBehaviour
                 _addBullet += 2;
             }
             // Index is read first and then advanced, so _stageIndex counts stages already built.
-            _stage = Instantiate(DataManager.Instance._pot[_stageIndex++], Vector3.zero, Quaternion.identity, _transform).gameObject;
+            _stage = Instantiate(DataManager.Instance._stagePrefabArray[_stageIndex++], Vector3.zero, Quaternion.identity, _transform).gameObject;
             _potCount = _stage.GetComponent<PotCount>();
         }
         else

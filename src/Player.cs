@@ -17,7 +17,7 @@ public sealed class Player : MonoBehaviour
     private RaycastHit _raycastHit;
     private EventSystem _eventSystem;
     private GraphicRaycaster _graphicRaycaster;
-    private PointerEventData eventData;
+    private PointerEventData _eventData;
     private List<RaycastResult> _resultList = new List<RaycastResult>(1);
 
     public bool _isReloading { get; set; }
@@ -75,13 +75,13 @@ public sealed class Player : MonoBehaviour
     }
     private bool CheckGuiRaycastObjects()
     {
-        eventData = new PointerEventData(_eventSystem)
+        _eventData = new PointerEventData(_eventSystem)
         {
             pressPosition = Input.mousePosition,
             position = Input.mousePosition
         };
         _resultList.Clear();
-        _graphicRaycaster.Raycast(eventData, _resultList);
+        _graphicRaycaster.Raycast(_eventData, _resultList);
         // True only when no UI graphic lies under the pointer, so taps on buttons don't fire.
         return 0 == _resultList.Count;
     }

@@ -43,13 +43,13 @@ public sealed class PotSplit : MonoBehaviour
 
     private System.Collections.IEnumerator Hide(MeshRenderer meshRenderer)
     {
-        Color _tempC = meshRenderer.material.color;
+        Color color = meshRenderer.material.color;
 
         // Ten frames of 0.1 alpha each take the colour from its start alpha down by 1.0.
         for (int i = 0; i < 10; i++)
         {
-            _tempC.a -= 0.1f;
-            meshRenderer.material.color = _tempC;
+            color.a -= 0.1f;
+            meshRenderer.material.color = color;
             yield return null;
         }
 

@@ -29,7 +29,7 @@ public sealed class UIManager : MonoBehaviour
     private Transform _stageClearText;
     private Transform _fail;
     private Transform _select;
-    private Transform _catapultP;
+    private Transform _catapultT;
     private Text _fpsCount;
     private Text _potCount;
     private Text _scoreCount;
@@ -363,7 +363,7 @@ public sealed class UIManager : MonoBehaviour
         for (int i = 2; i < 15; i++)
             _moveArray[i].MoveStart(true, _moveDefault[i]);
 
-        AudioManager.Instance.StarT();
+        AudioManager.Instance.GameStart();
 
         _tempP = Camera.main.transform.position;
         // Stops one step early so the camera never drops below the target; the next line snaps it
@@ -546,7 +546,7 @@ public sealed class UIManager : MonoBehaviour
     /// </summary>
     private void CameraFixed()
     {
-        _catapultP = _root.Find("Catapult0");
+        _catapultT = _root.Find("Catapult0");
         if (Screen.height == 2240 || Screen.width == 2240)
         {
             // Keeps the default layout.
@@ -559,7 +559,7 @@ public sealed class UIManager : MonoBehaviour
             _moveDefault[1] = _moveDefaultOffset[0][1];
             _moveTarget[0] = _moveTargetOffset[0][0];
             _moveTarget[1] = _moveTargetOffset[0][1];
-            _catapultP.localPosition = _catapultP0;
+            _catapultT.localPosition = _catapultP0;
         }
         else if (1.7f > Screen.height * 1f / Screen.width)
         {
@@ -570,7 +570,7 @@ public sealed class UIManager : MonoBehaviour
             _moveTarget[0] = _moveTargetOffset[1][0];
             _moveTarget[1] = _moveTargetOffset[1][1];
             _moveTarget[19] = 410;
-            _catapultP.localPosition = _catapultP1;
+            _catapultT.localPosition = _catapultP1;
         }
         // For example, with the default height of 26.8, (26.8 - 3.3) / 90 is about 0.261 units per
         // frame.

@@ -5,7 +5,7 @@ public sealed class UIMove : MonoBehaviour
     #region Behaviour
 
     private const int FPS = 5;
-    private const string _movement = "Movement";
+    private const string MOVEMENT = "Movement";
 
     private Transform _transform;
     private Vector3 _tempP;
@@ -22,8 +22,8 @@ public sealed class UIMove : MonoBehaviour
         _isX = isX;
         // Started by name, so it can be stopped by that name: a move still running is stopped
         // first, and the new one starts from where the element is.
-        StopCoroutine(_movement);
-        StartCoroutine(_movement, target);
+        StopCoroutine(MOVEMENT);
+        StartCoroutine(MOVEMENT, target);
     }
 
     private System.Collections.IEnumerator Movement(float target)
@@ -50,7 +50,7 @@ public sealed class UIMove : MonoBehaviour
             _tempP.y = target;
         _transform.localPosition = _tempP;
 
-        StopCoroutine(_movement);
+        StopCoroutine(MOVEMENT);
     }
 
     #endregion
