@@ -76,7 +76,7 @@ public sealed class GM : MonoBehaviour
                 _addBullet += 2;
             }
             // Index is read first and then advanced, so _stageIndex counts stages already built.
-            _stage = Instantiate(DataManager.Instance._stagePrefabArray[_stageIndex++], Vector3.zero, Quaternion.identity, _transform).gameObject;
+            _stage = Instantiate(DataManager.Instance._stagePrefabArray[_stageIndex++], Vector3.zero, Quaternion.identity, _transform);
             _potCount = _stage.GetComponent<PotCount>();
         }
         else

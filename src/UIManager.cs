@@ -169,8 +169,8 @@ public sealed class UIManager : MonoBehaviour
         _scoreCount = _root.Find("Canvas/ScoreCount").GetComponent<Text>();
         _potCount = _root.Find("Canvas/Bullet/PotCount").GetComponent<Text>();
 
-        _stageClearText = _root.Find("Canvas/Clear").transform;
-        _fail = _root.Find("Canvas/Fail").transform;
+        _stageClearText = _root.Find("Canvas/Clear");
+        _fail = _root.Find("Canvas/Fail");
         _lightArray[0] = _root.Find("Light0").GetComponent<Light>();
         _lightArray[1] = _root.Find("Light1").GetComponent<Light>();
 
@@ -344,7 +344,7 @@ public sealed class UIManager : MonoBehaviour
         _buttonArray[18]._method = () => _buttonArray[18].gameObject.SetActive(false);
         _buttonArray[19]._method = () =>
         {
-            PlayerPrefs.SetInt("Guide", DataManager.Instance._guide = 1);
+            PlayerPrefs.SetInt(DataManager.GUIDE, DataManager.Instance._guide = 1);
             _buttonArray[19].gameObject.SetActive(false);
         };
     }
@@ -435,8 +435,7 @@ public sealed class UIManager : MonoBehaviour
 
         // Tables 0 and 2 only get recoloured. Table 1 has its whole material swapped from the
         // loaded set, indexed by skin.
-        Material _tableMaterial = _tableMeshRendererArray[0].material;
-        _cubeColor = _tableMeshRendererArray[2].material.color = _tableMaterial.color = _tableColor[skinType];
+        _cubeColor = _tableMeshRendererArray[2].material.color = _tableMeshRendererArray[0].material.color = _tableColor[skinType];
         _tableMeshRendererArray[1].material = _tableMaterialArray[skinType];
 
         for (i = 0; i < _catapultImageArray.Length; i++)

@@ -29,9 +29,7 @@ public sealed class UIMove : MonoBehaviour
     private System.Collections.IEnumerator Movement(float target)
     {
         _tempP = _transform.localPosition;
-        // Divides by 5.0 to match FPS; changing FPS alone would overshoot or fall short before the
-        // final snap.
-        float range = _isX ? (target - _transform.localPosition.x) / 5.0F : (target - _transform.localPosition.y) / 5.0F;
+        float range = _isX ? (target - _transform.localPosition.x) / FPS : (target - _transform.localPosition.y) / FPS;
 
         for (i = 0; i < FPS; i++)
         {

@@ -16,7 +16,6 @@ public class UIScore : MonoBehaviour
     private Transform _transform;
     private Text _text;
     private Vector3 _tempP;
-    private int _score;
     private float _x;
     private float _y;
 
@@ -37,8 +36,7 @@ public class UIScore : MonoBehaviour
         _x = ((target.x - _tempP.x) / FPS);
         _y = ((target.y - _tempP.y) / FPS);
 
-        _score = score;
-        _text.text = "+" + _score.ToString();
+        _text.text = "+" + score.ToString();
         _text.color = Color.white;
 
         StartCoroutine(MOVEMENT);
