@@ -16,7 +16,6 @@ public sealed class Bullet : MonoBehaviour
     private const char _4 = '4';
     private Transform _transform;
     private Rigidbody _rigidbody;
-    private Vector3 _tempP;
     private string _name;
     private int i;
     public int _hitCount { get; set; }
